@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class CarSelection : MonoBehaviour {
+	public static string player_car;
+}
