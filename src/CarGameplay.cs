@@ -405,6 +405,14 @@ public class CarGameplay : MonoBehaviour {
 		}	
 	}
 	
+	void OnTriggerEnter ( Collider other ){
+		if ( other.gameObject.tag == "ParkingArea"){
+		Destroy(other.gameObject);
+		enemyDown();
+		LeveComplete();
+		}
+	}
+	
 	IEnumerator timeCutter(){
 			
 			TimeCutter = GameObject.Find("TimerD");

@@ -280,9 +280,10 @@ namespace UnityEngine {
 			loadedLevelName = name;
 		}
 
-		// One frame: Start once on each new live behaviour, Update on each, the coroutines whose wait is over; then time moves on.
+		// One frame: time moves on, then Start once on each new live behaviour, Update on each, the coroutines whose wait is over.
 		public static void RunFrame() {
 			Time.deltaTime = Time.timeScale / targetFrameRate;
+			Time.time += Time.deltaTime;
 			List<MonoBehaviour> behaviours = GameObject.scene.SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
 			foreach (MonoBehaviour b in behaviours) {
 				if (b.Live && !b.started) {
@@ -295,7 +296,6 @@ namespace UnityEngine {
 					b.Call("Update", null);
 			}
 			MonoBehaviour.ResumeCoroutines();
-			Time.time += Time.deltaTime;
 			Input.down = null;
 		}
 	}

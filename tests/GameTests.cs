@@ -10,8 +10,8 @@ public class GameTests {
 		ChangeTexture change = flag.AddComponent<ChangeTexture>();
 		change.textures = new[] { new Texture { name = "flag1" }, new Texture { name = "flag2" }, new Texture { name = "flag3" } };
 		for (int i = 0; i < 40; i++) {
-			int step = Mathf.FloorToInt(Time.time / change.changeInterval);
 			Application.RunFrame();
+			int step = Mathf.FloorToInt(Time.time / change.changeInterval);
 			Assert.Same(change.textures[step % 3], material.mainTexture);
 		}
 		Texture last = material.mainTexture;
