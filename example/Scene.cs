@@ -41,7 +41,7 @@ public static class Scene {
 
 		GameObject cameraA = new GameObject("Main CameraA");
 		cameraA.AddComponent<Camera>();
-		cameraA.transform.position = new Vector3(0, 10, -10);
+		cameraA.transform.position = new Vector3(10, 10, -10);
 		new GameObject("Main CameraM").AddComponent<Camera>().enabled = false;
 		GameObject icon = Add("Icon", new GameObject("Pointer"));
 		icon.AddComponent<TweenScale>();
