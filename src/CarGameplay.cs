@@ -417,7 +417,6 @@ public class CarGameplay : MonoBehaviour {
 			
 			TimeCutter = GameObject.Find("TimerD");
 		    GameObject playerLblInstance = NGUITools.AddChild( GameScreen_Panel, TimeCutter);
-			Vector3 playerInstancePosition = TimeCutter.transform.position;
      
 			playerLblInstance.GetComponent<UILabel>().enabled = true;
 			playerLblInstance.GetComponent<TweenPosition>().enabled = true;
