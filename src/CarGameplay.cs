@@ -416,14 +416,14 @@ public class CarGameplay : MonoBehaviour {
 	IEnumerator timeCutter(){
 			
 			TimeCutter = GameObject.Find("TimerD");
-		    GameObject playerLblInstance = NGUITools.AddChild( GameScreen_Panel, TimeCutter);
+		    GameObject timeCutLabel = NGUITools.AddChild( GameScreen_Panel, TimeCutter);
      
-			playerLblInstance.GetComponent<UILabel>().enabled = true;
-			playerLblInstance.GetComponent<TweenPosition>().enabled = true;
-			playerLblInstance.GetComponent<TweenAlpha>().enabled = true;
+			timeCutLabel.GetComponent<UILabel>().enabled = true;
+			timeCutLabel.GetComponent<TweenPosition>().enabled = true;
+			timeCutLabel.GetComponent<TweenAlpha>().enabled = true;
 			
 			yield return new WaitForSeconds(2f);
-			Destroy(playerLblInstance);
+			Destroy(timeCutLabel);
 			
 	} 
 	
